@@ -82,9 +82,13 @@ public class DataManager : MonoBehaviour {
 			bf.Binder = new UpgradeDataBinder();
 			System.IO.FileStream file =
 				System.IO.File.Open(Application.persistentDataPath + "/upgradeInfo.dat", System.IO.FileMode.Open);
-			CarUpgradeData data = (CarUpgradeData)bf.Deserialize(file);
-			file.Close();
-			curCarUpgrade = data;
+			// The file is closed even when the binder refuses it
+			try{
+				CarUpgradeData data = (CarUpgradeData)bf.Deserialize(file);
+				curCarUpgrade = data;
+			}finally{
+				file.Close();
+			}
 		}
 	}
 
