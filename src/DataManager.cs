@@ -69,8 +69,12 @@ public class DataManager : MonoBehaviour {
 		// This is set before writing, so it holds the new data even if the write fails.
 		curCarUpgrade = newData;
 		
-		bf.Serialize(file, data);
-		file.Close();
+		// The file is closed even when the write fails
+		try{
+			bf.Serialize(file, data);
+		}finally{
+			file.Close();
+		}
 	}
 	
 	// Load Upgrade Level
