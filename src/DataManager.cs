@@ -30,8 +30,7 @@ public class DataManager : MonoBehaviour {
 	// Game Count
 	public static int LoadGameCount(){
 		// Unset keys read as 0, so a fresh install starts with no games, coins or score.
-		int num = PlayerPrefs.GetInt(keyPrefGameCount);
-		return num;
+		return PlayerPrefs.GetInt(keyPrefGameCount);
 	}
 	
 	public static void SaveGameCount(int num){
@@ -40,8 +39,7 @@ public class DataManager : MonoBehaviour {
 	
 	// Highscore
 	public static int LoadHighScore(){
-		int num = PlayerPrefs.GetInt(keyPrefHighScore);
-		return num;
+		return PlayerPrefs.GetInt(keyPrefHighScore);
 	}
 	
 	public static void SaveHighScore(int score){
@@ -50,8 +48,7 @@ public class DataManager : MonoBehaviour {
 	
 	// PlayerCoin
 	public static int LoadPlayerCoin(){
-		int num = PlayerPrefs.GetInt(keyPrefPlayerCoin);
-		return num;
+		return PlayerPrefs.GetInt(keyPrefPlayerCoin);
 	}
 	
 	public static void SavePlayerCoin(int coin){
