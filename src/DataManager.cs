@@ -62,13 +62,12 @@ public class DataManager : MonoBehaviour {
 		System.IO.FileStream file =
 			System.IO.File.Create(Application.persistentDataPath + "/upgradeInfo.dat");
 		
-		CarUpgradeData data = newData;
 		// This is set before writing, so it holds the new data even if the write fails.
 		curCarUpgrade = newData;
 		
 		// The file is closed even when the write fails
 		try{
-			bf.Serialize(file, data);
+			bf.Serialize(file, newData);
 		}finally{
 			file.Close();
 		}
@@ -85,8 +84,7 @@ public class DataManager : MonoBehaviour {
 				System.IO.File.Open(Application.persistentDataPath + "/upgradeInfo.dat", System.IO.FileMode.Open);
 			// The file is closed even when the binder refuses it
 			try{
-				CarUpgradeData data = (CarUpgradeData)bf.Deserialize(file);
-				curCarUpgrade = data;
+				curCarUpgrade = (CarUpgradeData)bf.Deserialize(file);
 			}finally{
 				file.Close();
 			}
